@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class ZoneSavePoint : MonoBehaviour
+{
+    public int SaveNumber;
+
+    /// <summary>
+    /// Passes SaveNumber to the PlayerScript of the collider tagged Player, so that collider must
+    /// carry a PlayerScript.
+    /// </summary>
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            PlayerScript component = other.GetComponent<PlayerScript>();
+            component.SetSave(this.SaveNumber);
+            base.enabled = false;
+        }
+    }
+
+    private void OnDrawGizmos()
+    {
+        Gizmos.color = new Color(0.5f, 1f, 0f, 0.25f);
+        Gizmos.DrawCube(transform.position, transform.localScale);
+        Gizmos.color = new Color(0.5f, 1f, 0f, 1f);
+        Gizmos.DrawWireCube(transform.position, transform.localScale);
+    }
+}
