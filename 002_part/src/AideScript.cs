@@ -14,7 +14,7 @@ public class AideScript : MonoBehaviour {
 		P2DynamicFeeScript Fscript = Fee.GetComponent<P2DynamicFeeScript>();
 		P2DynamicPlayerScript Playerscript = Player.GetComponent<P2DynamicPlayerScript>();
 		if(DontIgnore){
-			Playerscript.SetEtat("ignore");
+			Playerscript.NewEtat("ignore");
 		}
 		Fscript.Invisible = true;
 	}
@@ -25,7 +25,7 @@ public class AideScript : MonoBehaviour {
 	void End () {
 		P2DynamicFeeScript Fscript = Fee.GetComponent<P2DynamicFeeScript>();
 		P2DynamicPlayerScript Playerscript = Player.GetComponent<P2DynamicPlayerScript>();
-		Playerscript.SetEtat("normal");
+		Playerscript.NewEtat("normal");
 		Fscript.Invisible = false;
 		if(CloseGame){
 			Application.Quit();

@@ -45,7 +45,7 @@ public class MonstreEauScript : MonoBehaviour
 		
 		// Puts the player in the "ignore" state and clears its motion before hiding it, so it
 		// stops moving.
-		_temp1.SetEtat("ignore");
+		_temp1.NewEtat("ignore");
 		_temp1.ResetMoveDirection();
 		
 		Renderer _temp = Player.GetComponent<Renderer>();

@@ -15,7 +15,7 @@ public class P2PlayerSphereScript : MonoBehaviour
 				print (other.tag);
 				// Only colliders tagged "Fee" become the new target; every other tag is ignored.
 				if (other.tag == "Fee") {			
-						P2PlayerScript moveScript = Player.GetComponent<P2PlayerScript> ();
+						P2DynamicPlayerScript moveScript = Player.GetComponent<P2DynamicPlayerScript> ();
 						moveScript.NewCible (other.gameObject);
 				}
 		}

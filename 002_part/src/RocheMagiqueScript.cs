@@ -36,7 +36,7 @@ public class RocheMagiqueScript : MonoBehaviour {
 			objectSpawned = Instantiate(ParticuleTerre, SpawnPosition , transform.rotation) as GameObject ;
 			Instantiate(SonRoche, transform.position, transform.rotation );
 			RocheY = transform.position.y;
-			P.SetEtat("ignore");
+			P.NewEtat("ignore");
 			P.SetAttitude("regardDroit");
 			P.ResetMoveDirection();
 		}
@@ -49,7 +49,7 @@ public class RocheMagiqueScript : MonoBehaviour {
 		else
 		{
 			Destroy(objectSpawned);
-			P.SetEtat("normal");
+			P.NewEtat("normal");
 			Ready = true;
 		}
 	}
@@ -61,7 +61,7 @@ public class RocheMagiqueScript : MonoBehaviour {
 		if(Etape == 0)
 		{
 			P2DynamicPlayerScript P = Player.GetComponent<P2DynamicPlayerScript>();
-			P.SetEtat("ignore");
+			P.NewEtat("ignore");
 			P.ResetMoveDirection();
 			P2DynamicFeeScript F = Fee.GetComponent<P2DynamicFeeScript>();
 			F.ChangeSizeGrow(8 , 4);
@@ -89,7 +89,7 @@ public class RocheMagiqueScript : MonoBehaviour {
 			Player.renderer.enabled = true;
 			HerosTouche.renderer.enabled = false;
 			Etape++;
-			P.SetEtat("normal");
+			P.NewEtat("normal");
 			if(Bulle)
 			{
 				Bulle.animation.Play("BulleApparait");

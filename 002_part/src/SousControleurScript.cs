@@ -226,7 +226,7 @@ public class SousControleurScript : MonoBehaviour {
     		ParticulesDisparition = Instantiate(ParticulesRoche,MyParticulesPos,RocheAFaireDisparaitre.transform.rotation) as GameObject;
     		Instantiate(SonRoche,transform.position,transform.rotation); // Le son est la
     		RocheY = RocheAFaireDisparaitre.transform.position.y;
-    		p.SetEtat("ignore");
+    		p.NewEtat("ignore");
     		p.SetAttitude("regardDroit");
     		p.ResetMoveDirection();
     	}
@@ -240,7 +240,7 @@ public class SousControleurScript : MonoBehaviour {
     	
     	else
     	{
-    		p.SetEtat("normal");
+    		p.NewEtat("normal");
     		p.SetAttitude("static");
     		Destroy(ParticulesDisparition);
     		// Each linked object must carry a SousControleurScript; enabling it starts its own

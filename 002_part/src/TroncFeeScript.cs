@@ -31,7 +31,7 @@ public class TroncFeeScript : MonoBehaviour {
 	public void ShowPlayer()
 	{
 		P2DynamicPlayerScript P = myHeros.GetComponent<P2DynamicPlayerScript>();
-		P.SetEtat("normal");
+		P.NewEtat("normal");
 		P.SetRenderer(true);
 	}
 	
@@ -39,7 +39,7 @@ public class TroncFeeScript : MonoBehaviour {
 	{
 		myHeros = Instantiate(HerosPlayer , HerosPosition.transform.position , HerosPlayer.transform.localRotation) as GameObject;
 		P2DynamicPlayerScript P = myHeros.GetComponent<P2DynamicPlayerScript>();
-		P.SetEtat("ignore");
+		P.NewEtat("ignore");
 		P.SetRenderer(false);
 	}
 	

@@ -41,7 +41,7 @@ public class ZoneAscenseur : MonoBehaviour {
 	private void Etape1()
 	{
 		P2DynamicPlayerScript P = Player.GetComponent<P2DynamicPlayerScript>();
-		P.SetEtat("ignore");
+		P.NewEtat("ignore");
 		P.SetAttitude("static");
 		P.ResetMoveDirection();
 		Porte.animation.Play();
@@ -139,7 +139,7 @@ public class ZoneAscenseur : MonoBehaviour {
 			FauxPlayer2.renderer.enabled = false;
 			Player.renderer.enabled = true;
 			P2DynamicPlayerScript P = Player.GetComponent<P2DynamicPlayerScript>();
-			P.SetEtat("normal");
+			P.NewEtat("normal");
 			P.SetAttitude("static");
 			Etape++;
 		}

@@ -24,7 +24,7 @@ public class ZoneFinScript : MonoBehaviour
 		{
 			P2DynamicPlayerScript component = this.Player.GetComponent<P2DynamicPlayerScript>();
 			P2DynamicFeeScript component2 = this.Fee.GetComponent<P2DynamicFeeScript>();
-			component.SetEtat("ignore");
+			component.NewEtat("ignore");
 			component.ResetMoveDirection();
 			component2.CanMove = false;
 			// End is never cleared, so the fade and message keep updating every frame after entry.

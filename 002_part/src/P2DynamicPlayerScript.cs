@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class P2DynamicNewPlayerScript : MonoBehaviour {
+public class P2DynamicPlayerScript : MonoBehaviour {
 	
 	public float speed = 5.0F;
 	private float SensMarche = 1;
@@ -15,6 +15,14 @@ public class P2DynamicNewPlayerScript : MonoBehaviour {
 	private bool CanFuir;
 	private float TempsPeur;
 	private GameObject Risque;
+	public float gravity = 20.0F;
+	private Vector3 moveDirection = Vector3.zero;
+	private bool Controle;
+	private string Attitude = "static";
+	private bool DangerLoin = true;
+	private int Poids;
+	private float SpeedSansPoids;
+	private string AttitudeSansPoids;
 	
 	void Awake () {
 		Tete = GameObject.Find("Tete");
@@ -41,19 +49,29 @@ public class P2DynamicNewPlayerScript : MonoBehaviour {
 
 	//Gestion Etats :
 	
-	public void PrendrePeur(){
+	public void PrendrePeur(string _angle, float _temps){
 		Cible = null;
 		Instantiate(ExclamationPeur,new Vector3(transform.position.x - 0.2F,transform.position.y + 2,transform.position.z),transform.rotation);
 		P2TeteScript Tscript = Tete.GetComponent<P2TeteScript>();
 		Tscript.NewCible(null);
-		// Fear lasts 2 seconds, but Fuir only counts it down after isCanFuir sets CanFuir.
-		TempsPeur = 2;
+		// Fear lasts _temps seconds, but Fuir only counts it down after isCanFuir sets CanFuir;
+		// the head keeps _angle meanwhile.
+		TempsPeur = _temps;
+		AngleTete = _angle;
 		Etat = "ignore";
 		CanFollow = false;
 	}
 	
 	public void NewEtat(string _e){
 		Etat = _e;
+	}
+	
+	public void SetDangerLoin(bool _d){
+		DangerLoin = _d;
+	}
+	
+	public bool GetCanFuir(){
+		return CanFuir;
 	}
 	
 	public void isCanFuir () {
@@ -72,11 +90,7 @@ public class P2DynamicNewPlayerScript : MonoBehaviour {
 		SensMarche = Mathf.Sign(Distance);
 		  // Beyond 3 units the target is dropped and the head reset.
 		  if(Mathf.Abs(Distance) > 3){
-			Cible = null;
-			CanFollow = false;
-			P2TeteScript Tscript = Tete.GetComponent<P2TeteScript>();
-			Tscript.NewCible(null);
-			Tscript.ResetRotation();
+			PerdreDeVue();
 		  }else{
 			Avancer(Distance);
 		  }
@@ -94,6 +108,14 @@ public class P2DynamicNewPlayerScript : MonoBehaviour {
 	
 	public void Follow() {
 		CanFollow = true;
+	}
+	
+	public void PerdreDeVue(){
+		Cible = null;
+		CanFollow = false;
+		P2TeteScript Tscript = Tete.GetComponent<P2TeteScript>();
+		Tscript.NewCible(null);
+		Tscript.ResetRotation();
 	}
 	
 	void Ignorer () {
@@ -132,9 +154,10 @@ public class P2DynamicNewPlayerScript : MonoBehaviour {
 	void Fuir(){
 		if(CanFuir){
 			TempsPeur -= Time.deltaTime;
-			// Moves along SensMarche, which points away from the last followed target.
+			// Moves along SensMarche, which points away from the last followed target; while the
+			// danger is near he flees on past the fear time.
 			transform.Translate(new Vector3(SensMarche*speed*Time.deltaTime,0,0));
-			if(TempsPeur <= 0){
+			if(TempsPeur <= 0 && DangerLoin){
 				Etat = "normal";
 				CanFuir = false;
 			}
@@ -147,6 +170,7 @@ public class P2DynamicNewPlayerScript : MonoBehaviour {
 		}else {
 			Fuir();
 		}
+		LetsMove();
 	}
 	
 	void Comportement(){
@@ -156,5 +180,109 @@ public class P2DynamicNewPlayerScript : MonoBehaviour {
 		}else{
 			Ignorer();
 		}
+	}
+	
+	//Mouvements :
+	
+	public void LetsMove(){
+		CharacterController controller = GetComponent<CharacterController>();
+		// Gravity accumulates into the vertical speed as for the creatures; back on the ground and
+		// out of control, the horizontal move ends.
+		if(controller.isGrounded && !Controle){
+			moveDirection.x = 0;
+		}
+		moveDirection.y -= gravity * Time.deltaTime;
+		controller.Move(moveDirection * Time.deltaTime);
+	}
+	
+	public void Jump(float _force){
+		moveDirection.y = _force;
+	}
+	
+	public void NewMoveDirection(float _orientation, float _speed, bool _force){
+		// Orientation 1 heads left (-x), as in Avancer.
+		if(!_force){
+			_speed = speed;
+		}
+		moveDirection.x = -_orientation * _speed;
+	}
+	
+	public void ResetMoveDirection(){
+		moveDirection = Vector3.zero;
+	}
+	
+	public void NormaliseMoveDirection(float _speed){
+		if(moveDirection.x != 0){
+			moveDirection.x = Mathf.Sign(moveDirection.x) * _speed;
+		}
+	}
+	
+	public void ChangeSpeed(float _s){
+		speed = _s;
+	}
+	
+	public bool GetIsGrounded(){
+		return GetComponent<CharacterController>().isGrounded;
+	}
+	
+	public float GetOrientation(){
+		return SensMarche;
+	}
+	
+	public string GetAngleTete(){
+		return AngleTete;
+	}
+	
+	//Controle et attitude :
+	
+	public void SetControle(bool _c){
+		Controle = _c;
+	}
+	
+	public bool GetControle(){
+		return Controle;
+	}
+	
+	public void SetAttitude(string _a){
+		Attitude = _a;
+	}
+	
+	public string GetAttitude(){
+		return Attitude;
+	}
+	
+	//Bestioles :
+	
+	public void BestioleCollee(int _poids){
+		// The first creature keeps the speed and attitude to give back once none is left.
+		if(Poids == 0){
+			SpeedSansPoids = speed;
+			AttitudeSansPoids = Attitude;
+		}
+		Poids += _poids;
+		speed = SpeedSansPoids / (1 + Poids);
+		Attitude = "douleur";
+	}
+	
+	public void BestioleDecollee(int _poids){
+		Poids -= _poids;
+		if(Poids <= 0){
+			Poids = 0;
+			speed = SpeedSansPoids;
+			Attitude = AttitudeSansPoids;
+		}else{
+			speed = SpeedSansPoids / (1 + Poids);
+		}
+	}
+	
+	//Affichage :
+	
+	public void SetRenderer(bool _r){
+		renderer.enabled = _r;
+	}
+	
+	public void ControleRenderer(string _etat, bool _r){
+		NewEtat(_etat);
+		SetRenderer(_r);
 	}
 }
