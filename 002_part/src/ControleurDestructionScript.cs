@@ -67,6 +67,8 @@ public class ControleurDestructionScript : MonoBehaviour {
   }
   
   private void Destruction(Couleur _c) {
+    // The sequence is over: the next hit starts a new one.
+    cptMobs = 0; 
     switch (_c) {
       case Couleur.bleu:
         foreach (GameObject g in MobsBleu) {
