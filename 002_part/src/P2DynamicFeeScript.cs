@@ -109,8 +109,10 @@ public class P2DynamicFeeScript : MonoBehaviour {
 	}
 	
 	void Grandir () {
-		Vector3 Taille = new Vector3(TailleVoulue, TailleVoulue, TailleVoulue);
-		transform.localScale = Vector3.MoveTowards(transform.localScale, Taille, VitesseTaille * Time.deltaTime);
+		// Each axis moves toward the wanted size at VitesseTaille per second.
+		Vector3 Taille = transform.localScale;
+		float Pas = VitesseTaille * Time.deltaTime;
+		transform.localScale = new Vector3(Mathf.MoveTowards(Taille.x, TailleVoulue, Pas), Mathf.MoveTowards(Taille.y, TailleVoulue, Pas), Mathf.MoveTowards(Taille.z, TailleVoulue, Pas));
 	}
 	
 	void Update () {
