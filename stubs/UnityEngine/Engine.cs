@@ -28,7 +28,7 @@ namespace UnityEngine
 		public static Color ambientLight;
 	}
 
-	public enum KeyCode { None, Return, Escape, Space, Q, R }
+	public enum KeyCode { None, Q, R }
 
 	public static class Input
 	{
