@@ -27,10 +27,10 @@ public class TitleTests
 		Scene.Frames(1);
 	}
 
-	static P2DynamicPlayerScript Help(bool close)
+	static P2DynamicPlayerScript Help(bool close, bool clickOnItsFirstFrame = false)
 	{
 		P2DynamicPlayerScript h = Scene.Hero(-5);
-		Scene.Fairy(0, 3);
+		Scene.Fairy(clickOnItsFirstFrame ? 3 : 0, 3);
 		GameObject pop = Host.Prefab("Aide");
 		pop.Add<AideScript>(a => { a.DontIgnore = true; a.CloseGame = close; });
 		GameObject m = Scene.Obj("M", 3, 3);
@@ -38,6 +38,7 @@ public class TitleTests
 		m.Add<ActiverAideScript>(s => s.Aide = pop);
 		Scene.Activate(m);
 		Scene.Mouse(3, 3);
+		if (clickOnItsFirstFrame) Input.ReleaseMouseButton(0);
 		Scene.Frames(10);
 		return h;
 	}
@@ -281,5 +282,13 @@ public class TitleTests
 		Scene.Frames(2);
 		Assert.True(Host.QuitRequested);
 		Assert.NotNull(GameObject.Find("Aide"));
+	}
+
+	[Fact]
+	public void Rule_AClickOnThePopupsFirstFrameClosesIt()
+	{
+		P2DynamicPlayerScript h = Help(false, true);
+		Assert.True(h.Etat == "normal" && GameObject.FindWithTag("Fee").renderer.enabled);
+		Assert.Null(GameObject.Find("Aide"));
 	}
 }

@@ -167,14 +167,7 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			elapsed += deltaTime;
 			Drawn.Clear();
-			foreach (MonoBehaviour b in Scripts())
-			{
-				if (b.live && !b.started)
-				{
-					b.started = true;
-					b.Send("Start");
-				}
-			}
+			foreach (MonoBehaviour b in Scripts()) Begin(b);
 			foreach (GameObject g in objects.ToArray())
 			{
 				Rigidbody body = g.activeSelf ? g.GetComponent<Rigidbody>() : null;
@@ -183,6 +176,7 @@ namespace UnityEngine
 			Triggers();
 			foreach (MonoBehaviour b in Scripts())
 			{
+				Begin(b);
 				if (b.live) b.Send("Update");
 			}
 			foreach (GameObject g in objects.ToArray())
@@ -200,6 +194,16 @@ namespace UnityEngine
 			}
 			Visibility();
 			EndFrame();
+		}
+
+		/// <summary>Start, once, for a live script that has not started: before its first Update.</summary>
+		static void Begin(MonoBehaviour b)
+		{
+			if (b.live && !b.started)
+			{
+				b.started = true;
+				b.Send("Start");
+			}
 		}
 
 		static List<MonoBehaviour> Scripts()
