@@ -51,7 +51,6 @@ static class Program
 		Animation intro = eye.Add<Animation>();
 		intro.clip = Clip("IntroductionCamera", 6, At(0.5f, "SetActive"), At(1, "SetMenuOff"), At(1.5f, "Instantiation"),
 			At(2, "SetActiveGameObject", 0), At(4, "ActiverAide"), At(6, "SetActiveGame"));
-		intro.AddClip(Clip("HerosTombe", 1, At(0.9f, "ShowPlayer")), "HerosTombe");
 
 		GameObject titre = Obj("EcranTitre", 0, 0);
 		GUITexture title = titre.Add<GUITexture>(t => t.texture = new Texture2D());
@@ -91,7 +90,9 @@ static class Program
 		loading.Add<GUITexture>(t => t.enabled = false);
 		zone.Add<ChangeMapScript>(c => { c.FonduNoir = noir; c.Zik = music; c.Loading = loading; c.NewMap = "Maison"; c.ForceDirection = new Vector3(5, 0, 0); });
 
-		eye.Add<TroncFeeScript>(t =>
+		GameObject tronc = Obj("TroncFee", 0, 0);
+		tronc.Add<Animation>().AddClip(Clip("HerosTombe", 1, At(0.9f, "ShowPlayer")), "HerosTombe");
+		tronc.Add<TroncFeeScript>(t =>
 		{
 			t.minY = 300;
 			t.MinValueToPlay = 5;
@@ -101,7 +102,7 @@ static class Program
 			t.PositionParticules = Obj("PositionParticules", 2, 3);
 			t.PositionFee = Obj("PositionFee", 2, 3);
 			t.HerosPosition = Obj("HerosPosition", -2, 3);
-			t.MyCamera = eye;
+			t.MyCamera = tronc;
 			t.MyOrthoCamera = camera;
 			t.ZoneMap = zone;
 			t.Aide = hint;
@@ -117,7 +118,7 @@ static class Program
 			s.EcranTitre = titre;
 			s.Objects = new[] { decor };
 			s.IntroAnimations = new[] { "Reveil" };
-			s.TroncFee = eye;
+			s.TroncFee = tronc;
 			s.SonReveil = Host.Prefab("SonReveil");
 			s.Aide = hint;
 		});
