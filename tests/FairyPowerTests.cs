@@ -235,6 +235,20 @@ public class FairyPowerTests
 		Assert.True(!Hit(false, true, 5, out bug, out hero).GetHurt() && bug == null);
 	}
 
+	[Fact]
+	public void ASuperFairyDestroyingAStuckCreatureReleasesTheHeroFirst()
+	{
+		var hero = Scene.Hero();
+		var fee = Scene.Fairy(-6, 4);
+		var bug = Bug(4);
+		Scene.Frames(60);
+		Assert.Equal(2.5f, hero.speed);
+		fee.SuperFee = true;
+		Put(fee, bug.transform.position.x, bug.transform.position.y);
+		Assert.True(bug == null);
+		Assert.True(hero.speed == 5 && hero.GetAttitude() == "static");
+	}
+
 	static P2DynamicFeeScript Hit(bool resistant, bool super, float force, out BestioleScript bug, out P2DynamicPlayerScript hero)
 	{
 		Host.Clear();

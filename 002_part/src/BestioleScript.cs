@@ -145,6 +145,7 @@ public class BestioleScript : MonoBehaviour {
   private void VerifierPourSouffrir() {
     P2DynamicFeeScript Edy = Fee.GetComponent<P2DynamicFeeScript>();     
     if(Edy.SuperFee && !Resistant) { 
+      if(locked) Cible.GetComponent<P2DynamicPlayerScript>().BestioleDecollee(weight); 
       Destruction(); 
     } else if (Edy.GetMagnitude() >= Edy.MaxForce) {
       Slap(); 
