@@ -29,9 +29,12 @@ public class FairyPowerTests
 
 	static GameObject Mob(float x, bool red, ControleurDestructionScript k, bool paire = true)
 	{
+		if (GameObject.FindWithTag("Player") == null) Scene.Activate(Scene.Obj("Heros", -50, 0, "Player"));
 		GameObject m = Scene.Obj("Mob", x);
 		m.Trigger();
 		m.Add<Animation>();
+		m.Add<MeshRenderer>();
+		m.Add<AraigneeScript>();
 		m.Add<ComportementScript>();
 		m.Add<DestructibleScript>(d => { d.CouleurMob = (DestructibleScript.Couleur)(red ? 1 : 0); d.Controleur = k ? k.gameObject : null; d.IsPaire = paire; d.ExplosionNuages = Host.Prefab("Nuages"); });
 		Scene.Activate(m);
@@ -96,7 +99,7 @@ public class FairyPowerTests
 		k.MobsBleu = new[] { b1, b2 };
 		k.MobsRouge = new[] { r };
 		Scene.Activate(k.gameObject);
-		var b1Act = b1.GetComponent<ComportementScript>();
+		var b1Act = b1.GetComponent<AraigneeScript>(); // the spider's behaviour, switched by ComportementScript
 		Put(fee, 2);
 		Assert.False(b1Act.enabled);
 		Put(fee, 6);
@@ -284,7 +287,7 @@ public class FairyPowerTests
 		Put(fee, 4);
 		Assert.False(b1.active || b2.active || b3.active);
 		Put(fee, 8);
-		Assert.False(r.GetComponent<ComportementScript>().enabled);
+		Assert.False(r.GetComponent<AraigneeScript>().enabled);
 		Put(fee, 10);
 		Assert.False(rn.active || rp.active);
 	}

@@ -35,7 +35,7 @@ public class DestructibleScript : MonoBehaviour {
   public void Reactiver() {
     Hurt = false; 
     ComportementScript comportement = GetComponent<ComportementScript> ();   
-    comportement.enabled = true;
+    comportement.Activation(true);
     animation.Stop (); 
     animation.clip = AnimSpeed;
     animation.Play (); 
@@ -81,6 +81,6 @@ public class DestructibleScript : MonoBehaviour {
   
   private void DesactiverComportement() {
     ComportementScript comportement = GetComponent<ComportementScript> ();   
-    comportement.enabled = false; 
+    comportement.Activation(false); 
   }
 }
