@@ -159,6 +159,18 @@ public class FinalAndProtoTests
 	}
 
 	[Fact]
+	public void ASaveHoldsOnlyInTheLevelWhereItWasMade()
+	{
+		Host.LevelLoader = (a, i) => Level(0, 10, 5, 2);
+		Application.LoadLevel("Araignee");
+		Scene.Frames(31);
+		Host.LevelLoader = (a, i) => Level(-10, -10, 15, 2);
+		Application.LoadLevel("Sauvegarde2");
+		Scene.Frames(2);
+		Assert.InRange(P.transform.position.x, -10.5f, -9.5f);
+	}
+
+	[Fact]
 	public void PlayerStateChainTimingAndLossBeforeAnySave()
 	{
 		Level(3, -5, -20, 41);

@@ -32,9 +32,11 @@ public class PlayerScript : MonoBehaviour {
 	public float TimePleurer = 2.0f;
 	
 	/// <summary>
-	/// The last save point's number, kept across the reload of the level; -1 before any save.
+	/// The last save point's number, kept across the reload of the level SaveLevel where it was
+	/// made; -1 before any save.
 	/// </summary>
 	private static int Save = -1;
+	private static int SaveLevel;
 	private GameObject Fee;
 	private Vector3 moveDirection = Vector3.zero;
 	private float SensMarche = 1;
@@ -43,7 +45,7 @@ public class PlayerScript : MonoBehaviour {
 	void Start () {
 		Fee = GameObject.FindWithTag("Fee");
 		SetState(State);
-		if(Save >= 0)
+		if(Save >= 0 && SaveLevel == Application.loadedLevel)
 		{
 			foreach(ZoneSavePoint z in FindObjectsOfType(typeof(ZoneSavePoint)))
 			{
@@ -77,6 +79,7 @@ public class PlayerScript : MonoBehaviour {
 	
 	public void SetSave (int _s) {
 		Save = _s;
+		SaveLevel = Application.loadedLevel;
 	}
 	
 	public float GetVelocity () {
