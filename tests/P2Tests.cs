@@ -343,9 +343,9 @@ public class P2Tests
 		var z = Make<P2ZoneDangerScript>(k => k.DangerEverywhere = k.AutoDestroyAfterFear = true, 0, 0, 4);
 		F(3);
 		Assert.True(z == null);
-		// Gone without calling the danger off: he flees on past his fear time.
+		// Gone while he is still inside: the danger is off, and his flight ends with his fear time.
 		h.SendMessage("isCanFuir");
 		F(2);
-		Assert.Equal("ignore", h.Etat);
+		Assert.Equal("normal", h.Etat);
 	}
 }

@@ -162,8 +162,10 @@ public class P2ZoneDangerScript : MonoBehaviour
 								Chialer ();
 						}
 						// With AutoDestroyAfterFear the zone is removed once the time is up,
-						// whether or not Chialer ran.
+						// whether or not Chialer ran; the danger is called off first so the
+						// player's flight still ends.
 						if (AutoDestroyAfterFear) {
+								Player.GetComponent<P2DynamicPlayerScript> ().SetDangerLoin (true);
 								Destroy (gameObject);
 						}
 				}
