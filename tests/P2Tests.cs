@@ -149,7 +149,7 @@ public class P2Tests
 	[Fact]
 	public void Job09_SpawnedMonsterGoneTheBossLosesAndTheWinShows()
 	{
-		Scene.Hero();
+		P2DynamicPlayerScript h = Scene.Hero();
 		MeshRenderer win = Make<MeshRenderer>(k => k.enabled = false);
 		var boss = Sub(A.Boss, k => { k.BossNbrMonstres = 1; k.ObjectToActiveOnWin = win.gameObject; });
 		var sp = Sub(A.Spawner, k => { k.ObjectToSpawn = Host.Prefab("Monstre"); k.MobBossMasterSCS = boss.gameObject; });
@@ -161,6 +161,10 @@ public class P2Tests
 		GameObject.Destroy(m);
 		F(3);
 		Assert.True(boss == null && win.enabled);
+		// Enabled again with no spawn left, it gives the hero back his control.
+		sp.enabled = true;
+		F(2);
+		Assert.False(h.GetControle() || sp.enabled);
 	}
 
 	[Fact]

@@ -178,7 +178,7 @@ public class SousControleurScript : MonoBehaviour {
     
     /// <summary>
     /// Each activation spawns one object and decrements NbrSpawns; once it reaches zero nothing
-    /// more spawns but Update keeps calling this each frame.
+    /// more spawns, and a later activation gives the control back and switches itself off.
     /// </summary>
     void Spawner()
     {
@@ -193,6 +193,11 @@ public class SousControleurScript : MonoBehaviour {
     		NbrSpawns --;
     	
     		isActive = true;
+    	}
+    	else
+    	{
+    		ResetPlayerControle();
+    		enabled = false;
     	}
     }
     
