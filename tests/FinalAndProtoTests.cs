@@ -265,6 +265,16 @@ public class FinalAndProtoTests
 		Input.HoldButton("Jump");
 		Scene.Frames(2);
 		Assert.True(p.transform.position.y > 0);
+		// A flower that grows on the hero grows one more as he walks out of it, not one a frame.
+		GameObject f2 = Host.Prefab("Fleur2");
+		f2.Trigger(9);
+		f2.Add<ProtoFleurScript>(s => s.Fleur = f2);
+		GameObject.Instantiate(f2, p.transform.position, Quaternion.identity);
+		Scene.Frames(10);
+		Assert.Single(GameObject.FindObjectsOfType(typeof(ProtoFleurScript)));
+		p.transform.position = new Vector3(20, 0, 0);
+		Scene.Frames(2);
+		Assert.Equal(2, GameObject.FindObjectsOfType(typeof(ProtoFleurScript)).Length);
 	}
 
 	[Fact]

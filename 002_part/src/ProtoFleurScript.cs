@@ -10,12 +10,13 @@ public class ProtoFleurScript : MonoBehaviour
 				Destroy (gameObject, 3);
 		}
 
-		void OnTriggerEnter (Collider other)
+		void OnTriggerExit (Collider other)
 		{
 
 				if (other.tag == "Player") {
 			
-						// Each player entry in that time spawns another flower.
+						// Each time the player leaves it in that time another flower spawns; on
+						// entry, the new flower would spawn on him and grow the next, every frame.
 						Instantiate (Fleur, transform.position, transform.rotation);
 				
 				}
