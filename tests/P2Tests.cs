@@ -344,10 +344,11 @@ public class P2Tests
 		Make<P2ZoneDangerScript>(null, 0, 0, 4);
 		F(3);
 		Assert.Equal("normal", h.Etat);
-		var z = Make<P2ZoneDangerScript>(k => k.DangerEverywhere = k.AutoDestroyAfterFear = true, 0, 0, 4);
+		ParticleEmitter pe = Make<ParticleEmitter>();
+		var z = Make<P2ZoneDangerScript>(k => { k.DangerEverywhere = k.AutoDestroyAfterFear = k.PlayObjects = true; k.ParticulesToActive = new[] { pe }; k.ObjectToActive = new GameObject[0]; }, 0, 0, 4);
 		F(3);
-		Assert.True(z == null);
-		// Gone while he is still inside: the danger is off, and his flight ends with his fear time.
+		Assert.True(z == null && pe.maxEmission == 0);
+		// Gone while he is still inside: the fear's effects and the danger are off, and his flight ends with his fear time.
 		h.SendMessage("isCanFuir");
 		F(2);
 		Assert.Equal("normal", h.Etat);

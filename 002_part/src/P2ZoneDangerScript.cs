@@ -162,10 +162,10 @@ public class P2ZoneDangerScript : MonoBehaviour
 								Chialer ();
 						}
 						// With AutoDestroyAfterFear the zone is removed once the time is up,
-						// whether or not Chialer ran; the danger is called off first so the
-						// player's flight still ends.
+						// whether or not the player has left; the fear is ended first, so his
+						// flight still ends and the crows and particles stop.
 						if (AutoDestroyAfterFear) {
-								Player.GetComponent<P2DynamicPlayerScript> ().SetDangerLoin (true);
+								Chialer ();
 								Destroy (gameObject);
 						}
 				}
