@@ -80,6 +80,18 @@ public class FairyPowerTests
 		Assert.Equal("static", hero.GetAttitude());
 		Assert.Equal(5f, hero.speed);
 		Assert.True(bug == null);
+		// Kept on the slap, a stuck creature shows itself again and its stuck form goes.
+		Put(fee, -6, 4);
+		var kept = Bug(4);
+		kept.DestroyOnSlap = false;
+		kept.ParticulesMonstreAttaque = Host.Prefab("Colle");
+		Scene.Frames(60);
+		Assert.True(GameObject.Find("Colle") && !kept.GetComponentInChildren<Renderer>().enabled);
+		c = kept.transform.position;
+		fee.transform.position = c - new Vector3(1.5f, 0, 0);
+		Scene.Mouse(c.x + 0.5f, c.y);
+		Scene.Frames(1);
+		Assert.True(!GameObject.Find("Colle") && kept.GetComponentInChildren<Renderer>().enabled && hero.speed == 5);
 		var far = Bug(-6, false);
 		Scene.Frames(1);
 		far.transform.position = new Vector3(-9, 0, 0);

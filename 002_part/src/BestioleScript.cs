@@ -113,6 +113,8 @@ public class BestioleScript : MonoBehaviour {
         locked = false; 
         P2DynamicPlayerScript phil = Cible.GetComponent<P2DynamicPlayerScript>(); 
         phil.BestioleDecollee(weight); 
+        Destroy(MobAsParticule); 
+        this.GetComponentInChildren<Renderer>().enabled = true; 
       }
       if(DestroyOnSlap) {
         Destruction(); 
