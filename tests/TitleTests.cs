@@ -86,7 +86,7 @@ public class TitleTests
 		anim.Play();
 		Scene.Frames(45);
 		Assert.InRange(light.intensity, 3, 3.1f);
-		Assert.True(tt.color.a <= 0 && cr.color.a == tt.color.a && clic.color.a == tt.color.a);
+		Assert.True(tt.color.a <= 0 && cr.color.a == tt.color.a && clic.color.a == tt.color.a && tt.color.r == .5f && cr.color.g == .5f && clic.color.b == .5f);
 		Assert.True(music.volume == 1 && music.isPlaying);
 		Assert.True(oa.isPlaying && aide.enabled && tr.isActive);
 		Assert.NotNull(GameObject.Find("Reveil"));

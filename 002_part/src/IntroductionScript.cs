@@ -149,9 +149,9 @@ public class IntroductionScript : MonoBehaviour
 		
 		// Only the alpha is read back; the three textures always share the title screen's fading
 		// alpha.
-		EcranTitre.guiTexture.color = new Color(128,128,128,m_Alpha);
-		credits.color = new Color(128,128,128,m_Alpha);
-		clic.color = new Color(128,128,128,m_Alpha);
+		EcranTitre.guiTexture.color = new Color(0.5f,0.5f,0.5f,m_Alpha);
+		credits.color = new Color(0.5f,0.5f,0.5f,m_Alpha);
+		clic.color = new Color(0.5f,0.5f,0.5f,m_Alpha);
 		
 		
 		
