@@ -173,14 +173,14 @@ public class P2Tests
 		P2DynamicPlayerScript h = Scene.Hero();
 		P2DynamicFeeScript f = Scene.Fairy(5, 3);
 		MeshRenderer rock = Make<MeshRenderer>(k => k.transform.rotation = Q);
-		var next = Sub(A.Spawner);
+		var next = Sub(A.Spawner, k => k.ObjectToSpawn = Host.Prefab("Monstre"));
 		Sub(A.DisparaitreRoche, k => { k.RocheAFaireDisparaitre = rock.gameObject; k.ParticulesRoche = Host.Prefab("Part"); k.SonRoche = Host.Prefab("Son"); k.RocheMonstres = new[] { next.gameObject }; }).enabled = true;
 		F(2);
 		Assert.Equal("ignore", h.Etat);
 		Assert.NotNull(GameObject.Find("Part"));
 		F(280);
 		Assert.Equal(-9, rock.transform.position.y, 1);
-		Assert.True(next.enabled && GameObject.Find("Part") == null);
+		Assert.True(next.enabled && GameObject.Find("Monstre") && GameObject.Find("Part") == null);
 		Assert.Equal("normal", h.Etat);
 		MeshRenderer touche = Make<MeshRenderer>(k => k.enabled = false);
 		ParticleEmitter pe = Make<ParticleEmitter>();
