@@ -94,6 +94,7 @@ public class P2ZoneDangerScript : MonoBehaviour
 				moveScript.PrendrePeur (AngleTete, MinTimeToRun);
 				moveScript.SetDangerLoin (false);
 				isActing = true;
+				CanStopFear = false;
 				CPTMinTimeToRun = MinTimeToRun;
 		}
 
