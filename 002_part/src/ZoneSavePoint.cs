@@ -10,7 +10,7 @@ public class ZoneSavePoint : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "Player")
+        if (other.tag == "Player" && enabled)
         {
             PlayerScript component = other.GetComponent<PlayerScript>();
             component.SetSave(this.SaveNumber);
