@@ -16,7 +16,7 @@ public class ZoneMarecageScript : MonoBehaviour
 		}
 		void OnDrawGizmos ()
 		{
-				Gizmos.color = new Color (255, 150, 25, 255);
+				Gizmos.color = new Color (1, 150 / 255f, 25 / 255f, 1);
 				Gizmos.DrawWireCube (Marais.transform.position, Marais.transform.localScale);
 		}
 
