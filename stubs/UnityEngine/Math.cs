@@ -120,6 +120,7 @@ namespace UnityEngine
 	{
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
 
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
