@@ -182,6 +182,10 @@ public class P2Tests
 		Assert.Equal(-9, rock.transform.position.y, 1);
 		Assert.True(next.enabled && GameObject.Find("Monstre") && GameObject.Find("Part") == null);
 		Assert.Equal("normal", h.Etat);
+		// A rock with nothing linked gives the hero back his control once sunk.
+		Sub(A.DisparaitreRoche, k => { k.RocheAFaireDisparaitre = Make<MeshRenderer>(r => r.transform.rotation = Q).gameObject; k.ParticulesRoche = k.SonRoche = Host.Prefab("P"); k.RocheMonstres = new GameObject[0]; }).enabled = true;
+		F(280);
+		Assert.False(h.GetControle());
 		MeshRenderer touche = Make<MeshRenderer>(k => k.enabled = false);
 		ParticleEmitter pe = Make<ParticleEmitter>();
 		var m = Make<RocheMagiqueScript>(k =>

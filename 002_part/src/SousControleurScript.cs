@@ -247,6 +247,7 @@ public class SousControleurScript : MonoBehaviour {
     	{
     		p.NewEtat("normal");
     		p.SetAttitude("static");
+    		p.SetControle(false);
     		Destroy(ParticulesDisparition);
     		// Each linked object must carry a SousControleurScript; enabling it starts its own
     		// action.
