@@ -14,10 +14,10 @@ public class ZoneDangerScript : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            this.isEnter = true;
+            isEnter = true;
             // Entering re-arms the zone, so each visit can trigger it once.
-            this.Actif = false;
-            this.Player = other.gameObject;
+            Actif = false;
+            Player = other.gameObject;
         }
     }
 
@@ -25,8 +25,8 @@ public class ZoneDangerScript : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            this.isEnter = false;
-            this.Actif = false;
+            isEnter = false;
+            Actif = false;
         }
     }
 
@@ -34,20 +34,20 @@ public class ZoneDangerScript : MonoBehaviour
     {
         // Actif latches after a detection, which stops repeated SetState calls until the hero
         // leaves and re-enters.
-        if (this.isEnter && !this.Actif)
+        if (isEnter && !Actif)
         {
-            this.DetectAngle();
+            DetectAngle();
         }
     }
 
     private void DetectAngle()
     {
-        PlayerScript component = this.Player.GetComponent<PlayerScript>();
+        PlayerScript script = Player.GetComponent<PlayerScript>();
         // A droit head angle counts as dangerous in every zone, whatever AngleDanger is.
-        if (this.AngleDanger == component.AngleTete || component.AngleTete == PlayerScript.eAngleTete.droit)
+        if (AngleDanger == script.AngleTete || script.AngleTete == PlayerScript.eAngleTete.droit)
         {
-            component.SetState(PlayerScript.eState.Remarquer);
-            this.Actif = true;
+            script.SetState(PlayerScript.eState.Remarquer);
+            Actif = true;
         }
     }
 
@@ -58,7 +58,7 @@ public class ZoneDangerScript : MonoBehaviour
         Gizmos.color = new Color(1f, 1f, 0f, 1f);
         Gizmos.DrawWireCube(transform.position, transform.localScale);
         // The icon sits 2 units above the zone for droit zones and 2 units below for all others.
-        if (this.AngleDanger == PlayerScript.eAngleTete.droit)
+        if (AngleDanger == PlayerScript.eAngleTete.droit)
         {
             Gizmos.DrawIcon(new Vector3(transform.position.x, transform.position.y + 2f, transform.position.z), "panneau-danger32.png");
         }

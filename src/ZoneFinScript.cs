@@ -14,32 +14,32 @@ public class ZoneFinScript : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		this.Player = GameObject.FindWithTag("Player");
-		this.Fee = GameObject.FindWithTag("Fee");
+		Player = GameObject.FindWithTag("Player");
+		Fee = GameObject.FindWithTag("Fee");
 	}
 
 	private void OnTriggerEnter(Collider other)
 	{
 		if (other.tag == "Player")
 		{
-			P2DynamicPlayerScript component = this.Player.GetComponent<P2DynamicPlayerScript>();
-			P2DynamicFeeScript component2 = this.Fee.GetComponent<P2DynamicFeeScript>();
-			component.NewEtat("ignore");
-			component.ResetMoveDirection();
-			component2.CanMove = false;
+			P2DynamicPlayerScript moveScript = Player.GetComponent<P2DynamicPlayerScript>();
+			P2DynamicFeeScript FeeScript = Fee.GetComponent<P2DynamicFeeScript>();
+			moveScript.NewEtat("ignore");
+			moveScript.ResetMoveDirection();
+			FeeScript.CanMove = false;
 			// End is never cleared, so the fade and message keep updating every frame after entry.
-			this.End = true;
+			End = true;
 		}
 	}
 
 	private void Update()
 	{
-		if (this.End)
+		if (End)
 		{
             // Alpha moves toward the target by at most Time.deltaTime each frame.
-            float num = Mathf.MoveTowards(this.FonduNoir.renderer.material.color.a, 255f, Time.deltaTime);
-            this.FonduNoir.renderer.material.color = new Color(0f, 0f, 0f, num);
-            this.ZeText.text = "Thank you for playing the demo !\nThe full version will be available \n on the website : http://www.game-studio.example";
+            float alpha = Mathf.MoveTowards(FonduNoir.renderer.material.color.a, 255f, Time.deltaTime);
+            FonduNoir.renderer.material.color = new Color(0f, 0f, 0f, alpha);
+            ZeText.text = "Thank you for playing the demo !\nThe full version will be available \n on the website : http://www.game-studio.example";
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class ZonePAssageMonstres : MonoBehaviour
@@ -13,15 +12,15 @@ public class ZonePAssageMonstres : MonoBehaviour
     /// </summary>
     private void Action(GameObject Player)
     {
-        PlayerScript component = Player.GetComponent<PlayerScript>();
-        component.SetState(PlayerScript.eState.Remarquer);
+        PlayerScript script = Player.GetComponent<PlayerScript>();
+        script.SetState(PlayerScript.eState.Remarquer);
         MonstresQuiPassent.particleEmitter.emit = true;
         AideToActive.enabled = true;
-        UnityEngine.Object.Instantiate(this.SoundToPlay, transform.position, transform.rotation);
-        ZonePassageDetecterHeros component2 = base.GetComponent<ZonePassageDetecterHeros>();
+        Instantiate(SoundToPlay, transform.position, transform.rotation);
+        ZonePassageDetecterHeros detecteur = GetComponent<ZonePassageDetecterHeros>();
         // Player must be set before enabling, because the watcher's Update reads it at once.
-        component2.Player = Player;
-        component2.enabled = true;
+        detecteur.Player = Player;
+        detecteur.enabled = true;
     }
 
     /// <summary>
@@ -30,15 +29,15 @@ public class ZonePAssageMonstres : MonoBehaviour
     public void EndScene()
     {
         AideToActive.enabled = false;
-        UnityEngine.Object.Destroy(this.MonstresQuiPassent);
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(MonstresQuiPassent);
+        Destroy(gameObject);
     }
 
     private void OnTriggerEnter(Collider other)
     {
         if (other.tag == "Player")
         {
-            this.Action(other.gameObject);
+            Action(other.gameObject);
         }
     }
 

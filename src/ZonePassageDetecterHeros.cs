@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class ZonePassageDetecterHeros : MonoBehaviour
@@ -7,14 +6,14 @@ public class ZonePassageDetecterHeros : MonoBehaviour
 
     private void Update()
     {
-        PlayerScript component = this.Player.GetComponent<PlayerScript>();
+        PlayerScript script = Player.GetComponent<PlayerScript>();
         // The scene ends as soon as the hero is in none of Remarquer, Fuir or Pleurer.
-        if (component.State != PlayerScript.eState.Remarquer && component.State != PlayerScript.eState.Fuir && component.State != PlayerScript.eState.Pleurer)
+        if (script.State != PlayerScript.eState.Remarquer && script.State != PlayerScript.eState.Fuir && script.State != PlayerScript.eState.Pleurer)
         {
-            ZonePAssageMonstres component2 = base.GetComponent<ZonePAssageMonstres>();
-            component2.EndScene();
+            ZonePAssageMonstres zone = GetComponent<ZonePAssageMonstres>();
+            zone.EndScene();
             // Removing itself keeps EndScene from being called again on later frames.
-            UnityEngine.Object.Destroy(base.GetComponent<ZonePassageDetecterHeros>());
+            Destroy(GetComponent<ZonePassageDetecterHeros>());
         }
     }
 }

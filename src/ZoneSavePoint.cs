@@ -12,9 +12,9 @@ public class ZoneSavePoint : MonoBehaviour
     {
         if (other.tag == "Player" && enabled)
         {
-            PlayerScript component = other.GetComponent<PlayerScript>();
-            component.SetSave(this.SaveNumber);
-            base.enabled = false;
+            PlayerScript script = other.GetComponent<PlayerScript>();
+            script.SetSave(SaveNumber);
+            enabled = false;
         }
     }
 
