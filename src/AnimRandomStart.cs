@@ -5,7 +5,7 @@ public class AnimRandomStart : MonoBehaviour {
 	
 	void Awake ()
 	{
-		AnimationName = ((AnimationClip)animation.clip).name;
+		AnimationName = animation.clip.name;
 		
 		// Starts the clip at a random point so copies do not play in step.
 		animation [AnimationName].time = Random.Range (0, animation [AnimationName].length);

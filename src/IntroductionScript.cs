@@ -78,14 +78,12 @@ public class IntroductionScript : MonoBehaviour
 	
 	public void CreatePlayer()
 	{
-		TroncFeeScript m_temp = TroncFee.GetComponent<TroncFeeScript>();
-		m_temp.CreatePlayer();
+		TroncFee.GetComponent<TroncFeeScript>().CreatePlayer();
 	}
 	
 	public void SetActiveGame()
 	{
-		TroncFeeScript m_temp = TroncFee.GetComponent<TroncFeeScript>();
-		m_temp.SetActive();
+		TroncFee.GetComponent<TroncFeeScript>().SetActive();
 	}
 	
 	
@@ -142,10 +140,9 @@ public class IntroductionScript : MonoBehaviour
 		float m_Alpha;
 		
 		
-		Color m_temp = EcranTitre.guiTexture.color;
 		
 		// Alpha drops by one per second, so a fully opaque title fades out in about one second.
-		m_Alpha = m_temp.a - Time.deltaTime;
+		m_Alpha = EcranTitre.guiTexture.color.a - Time.deltaTime;
 		
 		// Only the alpha is read back; the three textures always share the title screen's fading
 		// alpha.

@@ -41,16 +41,14 @@ public class MonstreEauScript : MonoBehaviour
 	
 	void Etape1()
 	{
-		P2DynamicPlayerScript _temp1 = Player.GetComponent<P2DynamicPlayerScript>();
+		P2DynamicPlayerScript moveScript = Player.GetComponent<P2DynamicPlayerScript>();
 		
 		// Puts the player in the "ignore" state and clears its motion before hiding it, so it
 		// stops moving.
-		_temp1.NewEtat("ignore");
-		_temp1.ResetMoveDirection();
+		moveScript.NewEtat("ignore");
+		moveScript.ResetMoveDirection();
 		
-		Renderer _temp = Player.GetComponent<Renderer>();
-		
-		_temp.enabled = false;
+		Player.GetComponent<Renderer>().enabled = false;
 		
 		
 		Etape++;	

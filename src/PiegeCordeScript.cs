@@ -37,9 +37,9 @@ public class PiegeCordeScript : MonoBehaviour
 	{
 		if ( other.tag == "Player")
 		{
-			P2DynamicPlayerScript _temp1 = Player.GetComponent<P2DynamicPlayerScript>();
+			P2DynamicPlayerScript moveScript = Player.GetComponent<P2DynamicPlayerScript>();
 		
-			_temp1.ControleRenderer("ignore", false);
+			moveScript.ControleRenderer("ignore", false);
 			
 			
 			renderer.enabled = true;
@@ -54,10 +54,10 @@ public class PiegeCordeScript : MonoBehaviour
 		if ( CanPlay == true && other.tag== "Fee")
 		{
 			
-			P2DynamicFeeScript m_Temp = other.gameObject.GetComponent<P2DynamicFeeScript>();
+			P2DynamicFeeScript FeeScript = other.gameObject.GetComponent<P2DynamicFeeScript>();
 			
 			// The fairy cuts the rope only when moving at least at its maximum force.
-			if ( m_Temp.GetMagnitude() >= m_Temp.MaxForce)
+			if ( FeeScript.GetMagnitude() >= FeeScript.MaxForce)
 			{
 				Couper();
 			}
@@ -76,9 +76,9 @@ public class PiegeCordeScript : MonoBehaviour
 	{
 		renderer.enabled = false;
 		// set player
-		P2DynamicPlayerScript _temp = Player.GetComponent<P2DynamicPlayerScript>();
+		P2DynamicPlayerScript moveScript = Player.GetComponent<P2DynamicPlayerScript>();
 		
-		_temp.ControleRenderer("normal", true);
+		moveScript.ControleRenderer("normal", true);
 		
 		enabled = false;		
 	}

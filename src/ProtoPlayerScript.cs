@@ -32,14 +32,14 @@ public class ProtoPlayerScript : MonoBehaviour
 
 		public void Hurt ()
 		{
-				CharacterController moveController2 = GetComponent ("CharacterController") as CharacterController;
+				CharacterController moveController = GetComponent ("CharacterController") as CharacterController;
 				Instantiate (HurtSound, transform.position, transform.rotation);
 				// Knockback: (50,50,0) is negated, so the push goes down and to the left before
 				// the speed multiplier.
 				moveDirection = new Vector3 (50, 50, 0);
 				moveDirection = transform.TransformDirection (-moveDirection);
 				moveDirection *= speed;	
-				moveController2.Move (moveDirection * Time.deltaTime);
+				moveController.Move (moveDirection * Time.deltaTime);
 
 		}
 

@@ -47,18 +47,18 @@ public class TroncFeeScript : MonoBehaviour {
 	{
 		Instantiate(ParticuleFee , PositionParticules.transform.position , PositionParticules.transform.localRotation);
 		GameObject F = Instantiate(Fee , PositionFee.transform.position , PositionFee.transform.localRotation) as GameObject;
-		P2DynamicFeeScript X = F.GetComponent<P2DynamicFeeScript>();
-		X.OrthoCamera = MyOrthoCamera;
+		P2DynamicFeeScript FeeScript = F.GetComponent<P2DynamicFeeScript>();
+		FeeScript.OrthoCamera = MyOrthoCamera;
 		CreatePlayer();
 		
 		Aide.enabled = false;
 		MyCamera.animation.Play("HerosTombe");
 		
 		// Starts the fairy hurt and drifting down-right for half a second.
-		X.SetMoveDirection(new Vector3(0.0625f,-0.125f,0));
-		X.SetHurt(true);
-		X.SetCurrentDirection();
-		X.SetCompteurHurt(0.5f);
+		FeeScript.SetMoveDirection(new Vector3(0.0625f,-0.125f,0));
+		FeeScript.SetHurt(true);
+		FeeScript.SetCurrentDirection();
+		FeeScript.SetCompteurHurt(0.5f);
 		
 		// isRespawned stops Update calling CalcMouse again, so ShowFee runs only once.
 		isRespawned = true;

@@ -11,7 +11,7 @@ public class Youpi : MonoBehaviour
     public void Update()
     {
         // Looked up every frame; throws if no CharacterController is attached.
-        var controller = (CharacterController) GetComponent(typeof(CharacterController));
+        var controller = GetComponent<CharacterController>();
         var mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Offset is not normalized, so speed scales with pointer distance: 4 units away at speed 6
         // moves 24 units per second.
