@@ -253,9 +253,9 @@ public class SousControleurScript : MonoBehaviour {
     		// action.
     		for (int i = 0; i < RocheMonstres.Length;i++)
     		{
-    			SousControleurScript p1 = RocheMonstres[i].GetComponent<SousControleurScript>();
+    			SousControleurScript monstre = RocheMonstres[i].GetComponent<SousControleurScript>();
     			
-    			p1.enabled = true;
+    			monstre.enabled = true;
     		}
     		
     		Destroy(gameObject);
@@ -321,9 +321,9 @@ public class SousControleurScript : MonoBehaviour {
     	{
     		if (MobBossMasterSCS)
     		{
-    			SousControleurScript _s = MobBossMasterSCS.GetComponent<SousControleurScript>(); //Permet de retirer un point au monstre Boss
+    			SousControleurScript boss = MobBossMasterSCS.GetComponent<SousControleurScript>(); //Permet de retirer un point au monstre Boss
     			// One fewer monster for the boss; Boss() wins when this reaches exactly zero.
-    			_s.BossNbrMonstres --;
+    			boss.BossNbrMonstres --;
     		}
     		isActive = false;
             enabled = false;
